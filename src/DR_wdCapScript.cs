@@ -1,0 +1,65 @@
+using UnityEngine;
+
+/// <summary>
+/// Cap that can be tapped only after it has glowed; the tap opens the cap items.
+/// </summary>
+public class DR_wdCapScript : MonoBehaviour {
+	
+	DR_GameControllerScript gameControllerScript;
+	public tk2dSprite gameController;
+	
+	DR_SoundScript soundScript;
+	public tk2dSprite soundObj;
+	
+	HandTutScript handTutScript;
+	public tk2dSprite handTutObj;	
+	
+	bool isGlownOnce;
+	tk2dSpriteAnimator animator;
+	// Use this for initialization
+	void Start () {
+		
+		animator = GetComponent<tk2dSpriteAnimator>();
+		gameControllerScript = gameController.GetComponent<DR_GameControllerScript>();
+		handTutScript = handTutObj.GetComponent<HandTutScript>();
+		soundScript = soundObj.GetComponent<DR_SoundScript>();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if(Input.GetMouseButtonUp(0))
+		{
+			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+			RaycastHit hit;
+			if (Physics.Raycast(ray, out hit))
+			{
+				// Matching by name means any collider with the same name also triggers this.
+				if(hit.collider.name == transform.name && isGlownOnce == true)
+				{
+					gameControllerScript.makeCapItemsActive();
+					animator.Stop();
+					Invoke("MoveHandTut",0.5f);
+					soundScript.playTapSfx();
+				}
+			}
+		}
+	}
+	
+	/// <summary>
+	/// Starts the glow only once, which also unlocks tapping.
+	/// </summary>
+	public void playAnim()
+	{
+		if(isGlownOnce == false)
+		{
+			isGlownOnce = true;
+			animator.Play("wdCapAnim");
+			
+		}
+	}
+	
+	void MoveHandTut()
+	{
+		handTutScript.playHandTut(new Vector3(-3.3f,-0.5f,3.8f),new Vector3(0,1.25f,3.8f));
+	}
+}

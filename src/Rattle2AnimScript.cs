@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Turns the second rattle's highlight on and off.
+/// </summary>
+public class Rattle2AnimScript : MonoBehaviour {
+
+	tk2dSpriteAnimator animator;
+	// Use this for initialization
+	void Start () {
+		animator = GetComponent<tk2dSpriteAnimator>();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	public void playGlowAnim()
+	{
+		animator.Play("rattleGlowAnim2");
+	}
+	public void stopGlowAnim()
+	{
+		animator.Stop();
+	}
+}
