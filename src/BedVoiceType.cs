@@ -1,0 +1,4 @@
+/// <summary>
+/// The prompts BedVoices speaks at bedtime.
+/// </summary>
+public enum BedVoiceType { Start, Mobile, Teddy, TuckIn, Book, Lamp }

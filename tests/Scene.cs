@@ -1,0 +1,148 @@
+using UnityEngine;
+using Xunit;
+
+// The stand-in engine is one world (one scene, one clock, one input), so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Builds scenes in code and plays the engine's and the player's part: input, frames, and the
+/// messages the UI and animation events send.
+/// </summary>
+static class Scene
+{
+    /// <summary>
+    /// A fresh scene holding only the main camera, with the game's static values at their start.
+    /// </summary>
+    public static void New()
+    {
+        Engine.Reset();
+        BabyChooser.BabyIsMale = true;
+        BabyChooser.GameHome = "City";
+        KeepThisValue.BookName = "Book1";
+        KeepThisValue.CapImg = "cap-001";
+        KeepThisValue.DressImg = "Onesie-003";
+        KeepThisValue.WhichRoom = "Eat";
+        KeepThisValue._PlayRoomStarted = KeepThisValue._BathRoomStarted = KeepThisValue._BedRoomStarted = false;
+        KeepThisValue._CurrentStatPlay = 0;
+        KeepThisValue._CurrWantIndex = 0;
+        KeepThisValue._CurrentStatBath = KeepThisValue._CurrentStatBed = null;
+        KeepThisValue.SelectedIndex = 0;
+        KeepThisValue.Played_Eat = KeepThisValue.Played_Bath = KeepThisValue.Played_Dress = false;
+        GameObject cam = Obj("Main Camera", 0, 0, -10);
+        cam.tag = "MainCamera";
+        cam.AddComponent<Camera>();
+    }
+
+    public static GameObject Obj(string name, float x = 0, float y = 0, float z = 0, GameObject parent = null)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.parent = parent == null ? null : parent.transform;
+        go.transform.position = new Vector3(x, y, z);
+        return go;
+    }
+
+    public static T Add<T>(string name, float x = 0, float y = 0, float z = 0, GameObject parent = null)
+        where T : Component, new()
+    {
+        return Obj(name, x, y, z, parent).AddComponent<T>();
+    }
+
+    public static T With<T>(this GameObject go) where T : Component, new()
+    {
+        return go.GetComponent<T>() ?? go.AddComponent<T>();
+    }
+
+    public static GameObject Box(this GameObject go, float w = 1, float h = 1, float d = 1, bool trigger = false)
+    {
+        BoxCollider box = go.AddComponent<BoxCollider>();
+        box.size = new Vector3(w, h, d);
+        box.isTrigger = trigger;
+        return go;
+    }
+
+    public static AudioClip[] Clips(string name, int count, float length = 0.5f)
+    {
+        AudioClip[] clips = new AudioClip[count];
+        for (int i = 0; i < count; i++)
+        {
+            clips[i] = new AudioClip(name + i, length);
+        }
+        return clips;
+    }
+
+    public static tk2dSpriteAnimator Anim(this GameObject go, params string[] onceClips)
+    {
+        tk2dSpriteAnimator anim = go.With<tk2dSpriteAnimator>();
+        foreach (string clip in onceClips)
+        {
+            anim.Library.Add(new tk2dSpriteAnimationClip(clip, 5, 10, false));
+        }
+        return anim;
+    }
+
+    public static tk2dUIItem Button(string name)
+    {
+        return Add<tk2dUIItem>(name, 0, 100);
+    }
+
+    /// <summary>
+    /// What the UI does when the button is pressed: the handler gets the button.
+    /// </summary>
+    public static void Press(this Component target, string handler, string button = "Button")
+    {
+        target.SendMessage(handler, Button(button));
+    }
+
+    public static void Frames(int count)
+    {
+        for (int i = 0; i < count; i++)
+        {
+            Engine.Frame();
+        }
+    }
+
+    public static void Point(Vector3 world)
+    {
+        Vector3 p = Camera.main.WorldToScreenPoint(world);
+        Input.mousePosition = new Vector3(p.x, p.y, 0);
+    }
+
+    public static void Down(Vector3 world, int frames = 2)
+    {
+        Point(world);
+        Input.MouseHeld = true;
+        Frames(frames);
+    }
+
+    /// <summary>
+    /// Moves the pointer in even steps, one a frame.
+    /// </summary>
+    public static void Move(Vector3 world, int frames = 10)
+    {
+        Vector3 from = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        for (int i = 1; i <= frames; i++)
+        {
+            Point(Vector3.Lerp(from, world, i / (float)frames));
+            Engine.Frame();
+        }
+    }
+
+    public static void Up(int frames = 2)
+    {
+        Input.MouseHeld = false;
+        Frames(frames);
+    }
+
+    public static void Tap(Vector3 world)
+    {
+        Down(world, 3);
+        Up();
+    }
+
+    public static void Drag(Vector3 from, Vector3 to)
+    {
+        Down(from);
+        Move(to);
+        Up();
+    }
+}
