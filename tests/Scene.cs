@@ -101,6 +101,29 @@ static class Scene
         }
     }
 
+    /// <summary>
+    /// Runs the frames up to and including the one at the given time since the scene's start.
+    /// </summary>
+    public static void Until(float time)
+    {
+        while (Time.time < time + Engine.FrameTime / 2)
+        {
+            Engine.Frame();
+        }
+    }
+
+    /// <summary>
+    /// A progress bar with its glow, as the rooms hold it.
+    /// </summary>
+    public static BarBehaviour Bar()
+    {
+        BarBehaviour bar = Add<BarBehaviour>("CurrBar", 0, 4);
+        bar.CurrBar = bar.gameObject.AddComponent<tk2dUIProgressBar>();
+        bar.BarGlow = Obj("BarGlow", 0, 4, 0, bar.gameObject);
+        bar.BarGlow.Anim("BarGlow");
+        return bar;
+    }
+
     public static void Point(Vector3 world)
     {
         Vector3 p = Camera.main.WorldToScreenPoint(world);
