@@ -28,9 +28,17 @@ static class Scene
         KeepThisValue._CurrentStatBath = KeepThisValue._CurrentStatBed = null;
         KeepThisValue.SelectedIndex = 0;
         KeepThisValue.Played_Eat = KeepThisValue.Played_Bath = KeepThisValue.Played_Dress = false;
+        MainCamera();
+    }
+
+    /// <summary>
+    /// The main camera each scene holds.
+    /// </summary>
+    public static Camera MainCamera()
+    {
         GameObject cam = Obj("Main Camera", 0, 0, -10);
         cam.tag = "MainCamera";
-        cam.AddComponent<Camera>();
+        return cam.AddComponent<Camera>();
     }
 
     public static GameObject Obj(string name, float x = 0, float y = 0, float z = 0, GameObject parent = null)
@@ -80,6 +88,21 @@ static class Scene
         return anim;
     }
 
+    /// <summary>
+    /// Gives every AudioClip field of the script a clip named as the field.
+    /// </summary>
+    public static T Voiced<T>(this T script, float length = 0.5f) where T : Component
+    {
+        foreach (System.Reflection.FieldInfo f in typeof(T).GetFields())
+        {
+            if (f.FieldType == typeof(AudioClip))
+            {
+                f.SetValue(script, new AudioClip(f.Name, length));
+            }
+        }
+        return script;
+    }
+
     public static tk2dUIItem Button(string name)
     {
         return Add<tk2dUIItem>(name, 0, 100);
@@ -119,6 +142,7 @@ static class Scene
     {
         BarBehaviour bar = Add<BarBehaviour>("CurrBar", 0, 4);
         bar.CurrBar = bar.gameObject.AddComponent<tk2dUIProgressBar>();
+        bar.CurrBar.Value = 1;
         bar.BarGlow = Obj("BarGlow", 0, 4, 0, bar.gameObject);
         bar.BarGlow.Anim("BarGlow");
         return bar;
