@@ -281,18 +281,6 @@ public class DiningRoomTests
         }
 
         /// <summary>
-        /// Moves the pointer back and forth by 0.1 across the point, a step a frame.
-        /// </summary>
-        public static void Wiggle(Vector3 at, int frames)
-        {
-            for (int i = 0; i < frames; i++)
-            {
-                Scene.Point(at + new Vector3(i % 2 == 0 ? 0.1f : -0.1f, 0));
-                Engine.Frame();
-            }
-        }
-
-        /// <summary>
         /// Spoon from the bowl to the face, wiggled and held there until the food is in the mouth.
         /// </summary>
         public void Spoonful()
@@ -301,7 +289,7 @@ public class DiningRoomTests
             Scene.Down(spoon.transform.position);
             Scene.Move(bowl.transform.position + tip);
             Scene.Move(face.transform.position + tip);
-            Wiggle(face.transform.position + tip, 16);
+            Scene.Wiggle(face.transform.position + tip, 16);
             Engine.Run(1.1f);
             Scene.Up();
         }
@@ -420,11 +408,11 @@ public class DiningRoomTests
 
         Scene.Down(room.bib.transform.position);
         Scene.Move(room.face.transform.position - new Vector3(0, 0.4f), 5);
-        DiningRoom.Wiggle(room.face.transform.position - new Vector3(0, 0.4f), 12);
+        Scene.Wiggle(room.face.transform.position - new Vector3(0, 0.4f), 12);
         Assert.Equal("food-in-mouth_2", room.mouthDirt.SpriteName);
-        DiningRoom.Wiggle(room.face.transform.position - new Vector3(0, 0.4f), 12);
+        Scene.Wiggle(room.face.transform.position - new Vector3(0, 0.4f), 12);
         Assert.Equal("food-in-mouth_1", room.mouthDirt.SpriteName);
-        DiningRoom.Wiggle(room.face.transform.position - new Vector3(0, 0.4f), 12);
+        Scene.Wiggle(room.face.transform.position - new Vector3(0, 0.4f), 12);
         Assert.Equal("Splt_0", room.mouthDirt.SpriteName);
         Scene.Up();
         Assert.Equal(0.9f, room.Progress, 4);
@@ -493,7 +481,7 @@ public class DiningRoomTests
         Assert.Equal(0.55f, room.foodThrough.GetComponent<tk2dSprite>().color.a, 3);
         Assert.True(room.foodThrough.isDirtOnScreen);
         Scene.Down(new Vector3(3, 3));
-        DiningRoom.Wiggle(new Vector3(3, 3), 20);
+        Scene.Wiggle(new Vector3(3, 3), 20);
         Scene.Up();
         Assert.False(room.foodThrough.isDirtOnScreen);
         Assert.Equal("Splt_0", room.foodThrough.GetComponent<tk2dSprite>().SpriteName);

@@ -174,6 +174,18 @@ static class Scene
         }
     }
 
+    /// <summary>
+    /// Moves the pointer back and forth by 0.1 across the point, a step a frame.
+    /// </summary>
+    public static void Wiggle(Vector3 at, int frames)
+    {
+        for (int i = 0; i < frames; i++)
+        {
+            Point(at + new Vector3(i % 2 == 0 ? 0.1f : -0.1f, 0));
+            Engine.Frame();
+        }
+    }
+
     public static void Up(int frames = 2)
     {
         Input.MouseHeld = false;
