@@ -47,7 +47,7 @@ public class DeviceData : MonoBehaviour {
         xws.Indent = true;
 
         // The relative path resolves against the process's current directory.
-        using (var file = File.OpenWrite("gmts.xml"))
+        using (var file = File.Create("gmts.xml"))
         using (var writer = XmlWriter.Create(file, xws))
         {
 

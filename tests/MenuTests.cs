@@ -231,11 +231,11 @@ public class MenuTests
                 Assert.Contains("<Package0" + i + ">0</Package0" + i + ">", xml);
             }
 
-            File.WriteAllText("gmts.xml", xml.Replace("<Package03>0", "<Package03>5"));
+            File.WriteAllText("gmts.xml", xml.Replace("<Package03>0", "<Package03>12345"));
             device.GetDeviceData();
             Data read = (Data)typeof(DeviceData).GetField("gameData",
                 System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(device);
-            Assert.Equal(5, read.Package03);
+            Assert.Equal(12345, read.Package03);
 
             device.SaveGameData();
             Assert.Equal(xml, File.ReadAllText("gmts.xml"));
