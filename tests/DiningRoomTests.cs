@@ -27,65 +27,49 @@ public class DiningRoomTests
         public readonly ParticleSystem particle;
         public readonly GoogleAnalyticsV3 analytics;
 
-        static tk2dSprite Sprite(string name, float x, float y, float z = 0, GameObject parent = null)
-        {
-            return Scene.Add<tk2dSprite>(name, x, y, z, parent);
-        }
-
-        /// <summary>
-        /// A draggable or tappable sprite, with a collider named as its object.
-        /// </summary>
-        static T Part<T>(string name, float x, float y, float z = 0, GameObject parent = null)
-            where T : Component, new()
-        {
-            tk2dSprite sprite = Sprite(name, x, y, z, parent);
-            sprite.gameObject.Box();
-            return sprite.gameObject.AddComponent<T>();
-        }
-
         public DiningRoom()
         {
             Screen.width = 2048;
             Screen.height = 1536;
-            script = Part<DiningRoomScript>("Script", 20, 20);
-            sound = Part<DiningRoomSoundScript>("Sound", 22, 20).Voiced();
+            script = Scene.Part<DiningRoomScript>("Script", 20, 20);
+            sound = Scene.Part<DiningRoomSoundScript>("Sound", 22, 20).Voiced();
             voice = sound.gameObject.AddComponent<AudioSource>();
             bar = Scene.Bar();
-            hand = Sprite("HandTut", 0, 0);
+            hand = Scene.Sprite("HandTut", 0, 0);
             hand.renderer.enabled = false;
             hand.gameObject.AddComponent<HandTutScript>();
-            baby = Sprite("Baby", 0, 1, 2);
+            baby = Scene.Sprite("Baby", 0, 1, 2);
             baby.gameObject.Anim("IdleAnim", "PositiveAnim", "MouthOpenAnim", "FoodInMouthAnim", "EatAnim",
                 "FoodThroughAnim", "ForbidAnim");
             DiningRoomBabyScript babyScript = baby.gameObject.AddComponent<DiningRoomBabyScript>();
-            eyes = Sprite("Eyes", 0, 1.2f, 1);
-            face = Sprite("BabyFace", 0, 1);
-            mouthDirt = Sprite("MouthDirt", 0, 0.8f, 1);
-            foodThrough = Sprite("FoodThrough", 0, 0.5f, 1).gameObject.AddComponent<FoodThroughScript>();
+            eyes = Scene.Sprite("Eyes", 0, 1.2f, 1);
+            face = Scene.Sprite("BabyFace", 0, 1);
+            mouthDirt = Scene.Sprite("MouthDirt", 0, 0.8f, 1);
+            foodThrough = Scene.Sprite("FoodThrough", 0, 0.5f, 1).gameObject.AddComponent<FoodThroughScript>();
             foodThrough.gameObject.Anim("SplitAnim");
-            tk2dSprite rattle1 = Sprite("Rattle1", -6, 2);
+            tk2dSprite rattle1 = Scene.Sprite("Rattle1", -6, 2);
             rattle1.gameObject.Anim("rattleGlowAnim1");
             rattle1.gameObject.AddComponent<Rattle1AnimScript>();
-            tk2dSprite rattle2 = Sprite("Rattle2", -7, 2);
+            tk2dSprite rattle2 = Scene.Sprite("Rattle2", -7, 2);
             rattle2.gameObject.Anim("rattleGlowAnim2");
             rattle2.gameObject.AddComponent<Rattle2AnimScript>();
-            tk2dSprite tilt = Sprite("TiltTut", 5, 3);
+            tk2dSprite tilt = Scene.Sprite("TiltTut", 5, 3);
             tilt.gameObject.Anim("TiltAnim");
             tilt.gameObject.AddComponent<TiltTutScript>();
 
-            bibSlot = Sprite("BibSlot", 0, 0);
-            bowlSlot = Sprite("BowlSlot", 3, -2);
-            cupSlot = Sprite("CupSlot", -3, -2);
-            bibGlow = Sprite("BibGlow", 0, -0.3f, 1).gameObject;
+            bibSlot = Scene.Sprite("BibSlot", 0, 0);
+            bowlSlot = Scene.Sprite("BowlSlot", 3, -2);
+            cupSlot = Scene.Sprite("CupSlot", -3, -2);
+            bibGlow = Scene.Sprite("BibGlow", 0, -0.3f, 1).gameObject;
             bibGlow.Anim("bibGlow1", "bibGlow2", "bibGlow3", "bibGlow4", "bibGlow5", "bibGlow6", "bibGlow7", "bibGlow8");
             BibGlowBehaviourScript bibGlowScript = bibGlow.AddComponent<BibGlowBehaviourScript>();
-            bib = Part<BibBehaviourScript>("BibBody", 0, -0.3f);
+            bib = Scene.Part<BibBehaviourScript>("BibBody", 0, -0.3f);
             bib.renderer.enabled = false;
-            mom = Sprite("Mom", 3, 1).gameObject;
-            burpBaby = Sprite("BurpBaby", 3, 1).gameObject;
+            mom = Scene.Sprite("Mom", 3, 1).gameObject;
+            burpBaby = Scene.Sprite("BurpBaby", 3, 1).gameObject;
             burpBaby.Anim("BurbAnim");
             BurbBabyScript burp = burpBaby.AddComponent<BurbBabyScript>();
-            burpTut = Sprite("BurpTut", 4, 1).gameObject;
+            burpTut = Scene.Sprite("BurpTut", 4, 1).gameObject;
             burpTut.Anim("BurpTutAnim");
             burpTut.AddComponent<BurpTutScript>();
             foreach (GameObject hidden in new[] { mom, burpBaby, burpTut })
@@ -93,32 +77,32 @@ public class DiningRoomTests
                 hidden.SetActive(false);
             }
 
-            bowl = Part<BowlBehaviourScript>("Bowl", -4, -2);
+            bowl = Scene.Part<BowlBehaviourScript>("Bowl", -4, -2);
             bowl.renderer.enabled = false;
-            bowlGlow = Sprite("BowlGlow", 10, 1, -1).gameObject;
+            bowlGlow = Scene.Sprite("BowlGlow", 10, 1, -1).gameObject;
             bowlGlow.Anim("bowlGlow");
             BowlGlowBehaviourScript bowlGlowScript = bowlGlow.AddComponent<BowlGlowBehaviourScript>();
-            foodPour = Sprite("FoodPour", 0, -1, 1);
+            foodPour = Scene.Sprite("FoodPour", 0, -1, 1);
             foodPour.gameObject.Anim("foodPourAnim");
             FoodPourScript pour = foodPour.gameObject.AddComponent<FoodPourScript>();
-            foodCane = Sprite("FoodCane", 0.5f, -0.5f, 1);
+            foodCane = Scene.Sprite("FoodCane", 0.5f, -0.5f, 1);
             foodCane.renderer.enabled = false;
             FoodBehaviourScript cane = foodCane.gameObject.AddComponent<FoodBehaviourScript>();
-            tk2dSprite caneGlow = Sprite("FoodCaneGlow", 0.5f, -0.5f, 1);
+            tk2dSprite caneGlow = Scene.Sprite("FoodCaneGlow", 0.5f, -0.5f, 1);
             caneGlow.gameObject.Anim("foodCaneGlow");
             FoodCaneGlowScript caneGlowScript = caneGlow.gameObject.AddComponent<FoodCaneGlowScript>();
-            spoon = Part<SpoonBehaviourScript>("Spoon", 3, -4);
+            spoon = Scene.Part<SpoonBehaviourScript>("Spoon", 3, -4);
             spoon.renderer.enabled = false;
-            tk2dSprite spoonFood = Sprite("SpoonFood", 3, -4, 0, spoon.gameObject);
+            tk2dSprite spoonFood = Scene.Sprite("SpoonFood", 3, -4, 0, spoon.gameObject);
             spoonFood.renderer.enabled = false;
             GameObject cupHolder = Scene.Obj("CupHolder", -6, -2);
-            cup = Part<DrinkBehaviourScript>("Drink", -6, -2, 5, cupHolder);
+            cup = Scene.Sprite("Drink", -6, -2, 5, cupHolder).gameObject.Box().AddComponent<DrinkBehaviourScript>();
             cup.renderer.enabled = false;
-            rattle = Part<RattleBehaviourScript>("Rattle", -6, 1);
+            rattle = Scene.Part<RattleBehaviourScript>("Rattle", -6, 1);
             rattle.gameObject.AddComponent<AudioSource>();
             rattle.rattleSound = new AudioClip("Rattle", 0.2f);
-            napkin = Sprite("Napkin", 6, -4).gameObject.AddComponent<NapkinBehaviourScript>();
-            fridge = Part<FridgeBehaviourScript>("Fridge", 8, 3);
+            napkin = Scene.Sprite("Napkin", 6, -4).gameObject.AddComponent<NapkinBehaviourScript>();
+            fridge = Scene.Part<FridgeBehaviourScript>("Fridge", 8, 3);
             fridge.gameObject.Anim("FrzAnim");
             particle = Scene.Add<ParticleSystem>("Particles");
             popEnd = Scene.Obj("PopEnd");
@@ -137,119 +121,114 @@ public class DiningRoomTests
             for (int i = 0; i < 8; i++)
             {
                 BibItemBehaviourScript b = bibs[i].gameObject.AddComponent<BibItemBehaviourScript>();
-                b.scriptObj = Sprite(script);
+                b.scriptObj = Scene.Of(script);
                 b.baby = baby;
                 b.handTutObj = hand;
-                b.bibGlow = Sprite(bibGlowScript);
-                b.soundObj = Sprite(sound);
+                b.bibGlow = Scene.Of(bibGlowScript);
+                b.soundObj = Scene.Of(sound);
                 b.eyes = eyes;
                 b.bib = bibSlot;
-                b.bib_Body = Sprite(bib);
+                b.bib_Body = Scene.Of(bib);
                 BowlItemBehaviourScript w = bowls[i].gameObject.AddComponent<BowlItemBehaviourScript>();
-                w.scriptObj = Sprite(script);
-                w.soundObj = Sprite(sound);
+                w.scriptObj = Scene.Of(script);
+                w.soundObj = Scene.Of(sound);
                 w.handTutObj = hand;
                 w.baby = baby;
                 w.eyes = eyes;
                 w.bowl = bowlSlot;
-                w.bowl_Body = Sprite(bowl);
-                w.spoon = Sprite(spoon);
+                w.bowl_Body = Scene.Of(bowl);
+                w.spoon = Scene.Of(spoon);
                 FoodItemBehaviourScript f = foods[i].gameObject.AddComponent<FoodItemBehaviourScript>();
-                f.scriptObj = Sprite(script);
+                f.scriptObj = Scene.Of(script);
                 f.foodCaneGlow = caneGlow;
                 f.handTutObj = hand;
                 f.tiltObj = tilt;
-                f.soundObj = Sprite(sound);
+                f.soundObj = Scene.Of(sound);
                 f.foodCane = foodCane;
-                f.bowl = Sprite(bowl);
+                f.bowl = Scene.Of(bowl);
                 DrinkItemBehaviourScript d = drinks[i].gameObject.AddComponent<DrinkItemBehaviourScript>();
-                d.scriptObj = Sprite(script);
-                d.soundObj = Sprite(sound);
+                d.scriptObj = Scene.Of(script);
+                d.soundObj = Scene.Of(sound);
                 d.handTutObj = hand;
                 d.baby = baby;
                 d.eyes = eyes;
-                d.bowl = Sprite(bowl);
+                d.bowl = Scene.Of(bowl);
                 d.bowlGlow = bowlGlow.GetComponent<tk2dSprite>();
                 d.cpCup = cupSlot;
-                d.cpCupBody = Sprite(cup);
+                d.cpCupBody = Scene.Of(cup);
             }
 
             script.CurrBarObj = bar.gameObject;
             script.handTutObj = hand;
-            script.soundObj = Sprite(sound);
+            script.soundObj = Scene.Of(sound);
             script.popEnd = popEnd;
             script.PopHomeWCB = popHome;
             script.googleAnalytics = analytics;
-            babyScript.foodThrough = Sprite(foodThrough);
-            babyScript.soundObj = Sprite(sound);
+            babyScript.foodThrough = Scene.Of(foodThrough);
+            babyScript.soundObj = Scene.Of(sound);
             foodThrough.handTutObj = hand;
-            foodThrough.soundObj = Sprite(sound);
+            foodThrough.soundObj = Scene.Of(sound);
             foodThrough.rattle1 = rattle1;
             foodThrough.rattle2 = rattle2;
-            bibGlowScript.bib = Sprite(bib);
-            bib.soundObj = Sprite(sound);
+            bibGlowScript.bib = Scene.Of(bib);
+            bib.soundObj = Scene.Of(sound);
             bib.baby = baby;
-            bib.scriptObj = Sprite(script);
-            bib.bibGlow = Sprite(bibGlowScript);
+            bib.scriptObj = Scene.Of(script);
+            bib.bibGlow = Scene.Of(bibGlowScript);
             bib.babyFace = face;
             bib.mouthDirt = mouthDirt;
             bib.mom = mom.GetComponent<tk2dSprite>();
             bib.burpBaby = burpBaby.GetComponent<tk2dSprite>();
             bib.burpTut = burpTut.GetComponent<tk2dSprite>();
-            burp.soundObj = Sprite(sound);
-            burp.scriptObj = Sprite(script);
+            burp.soundObj = Scene.Of(sound);
+            burp.scriptObj = Scene.Of(script);
             burp.popUp = popEnd;
             burp.particle = particle;
-            bowl.soundObj = Sprite(sound);
+            bowl.soundObj = Scene.Of(sound);
             bowl.handTutObj = hand;
-            bowl.scriptObj = Sprite(script);
-            bowl.bowl = Sprite(bowl);
+            bowl.scriptObj = Scene.Of(script);
+            bowl.bowl = Scene.Of(bowl);
             bowl.bowlGlow = bowlGlow.GetComponent<tk2dSprite>();
-            bowlGlowScript.bowl = Sprite(bowl);
+            bowlGlowScript.bowl = Scene.Of(bowl);
             pour.baby = baby;
-            pour.scriptObj = Sprite(script);
+            pour.scriptObj = Scene.Of(script);
             pour.handTutObj = hand;
-            pour.spoon = Sprite(spoon);
+            pour.spoon = Scene.Of(spoon);
             pour.foodCane = foodCane;
-            cane.soundObj = Sprite(sound);
+            cane.soundObj = Scene.Of(sound);
             cane.foodCaneGlow = caneGlow;
             cane.foodPour = foodPour;
             caneGlowScript.foodCane = foodCane;
-            spoon.foodThrough = Sprite(foodThrough);
-            spoon.soundObj = Sprite(sound);
+            spoon.foodThrough = Scene.Of(foodThrough);
+            spoon.soundObj = Scene.Of(sound);
             spoon.rattle1 = rattle1;
             spoon.rattle2 = rattle2;
             spoon.handTutObj = hand;
-            spoon.bowl = Sprite(bowl);
+            spoon.bowl = Scene.Of(bowl);
             spoon.baby = baby;
             spoon.eyes = eyes;
             spoon.babyFace = face;
             spoon.spoonFood = spoonFood;
-            cup.scriptObj = Sprite(script);
-            cup.soundObj = Sprite(sound);
+            cup.scriptObj = Scene.Of(script);
+            cup.soundObj = Scene.Of(sound);
             cup.baby = baby;
             cup.handTutObj = hand;
-            cup.bibGlow = Sprite(bibGlowScript);
+            cup.bibGlow = Scene.Of(bibGlowScript);
             cup.tiltObj = tilt;
             cup.babyFace = face;
-            rattle.soundObj = Sprite(sound);
-            rattle.scriptObj = Sprite(script);
+            rattle.soundObj = Scene.Of(sound);
+            rattle.scriptObj = Scene.Of(script);
             rattle.baby = baby;
             rattle.handTutObj = hand;
-            rattle.spoon = Sprite(spoon);
-            rattle.drink = Sprite(cup);
+            rattle.spoon = Scene.Of(spoon);
+            rattle.drink = Scene.Of(cup);
             rattle.rattle1 = rattle1;
             rattle.rattle2 = rattle2;
             rattle.pourFood = foodPour;
             rattle.mouthDirt = mouthDirt;
-            napkin.foodThrough = Sprite(foodThrough);
-            napkin.soundObj = Sprite(sound);
-            fridge.soundObj = Sprite(sound);
-        }
-
-        static tk2dSprite Sprite(Component script)
-        {
-            return script.GetComponent<tk2dSprite>();
+            napkin.foodThrough = Scene.Of(foodThrough);
+            napkin.soundObj = Scene.Of(sound);
+            fridge.soundObj = Scene.Of(sound);
         }
 
         /// <summary>
@@ -258,11 +237,11 @@ public class DiningRoomTests
         /// </summary>
         static tk2dSprite[] Menu(string prefix, out tk2dSprite menu)
         {
-            menu = Sprite(prefix + "Menu", 0, -6, 1);
+            menu = Scene.Sprite(prefix + "Menu", 0, -6, 1);
             tk2dSprite[] items = new tk2dSprite[8];
             for (int i = 0; i < 8; i++)
             {
-                items[i] = Sprite(prefix + (i + 1), -6 + 2 * (i % 4), -6, 0, menu.gameObject);
+                items[i] = Scene.Sprite(prefix + (i + 1), -6 + 2 * (i % 4), -6, 0, menu.gameObject);
                 items[i].gameObject.Box();
                 items[i].gameObject.SetActive(i < 4);
             }

@@ -28,59 +28,44 @@ public class DressingRoomTests
         public readonly GoogleAnalyticsV3 analytics;
         public readonly Dictionary<string, tk2dSprite> items = new Dictionary<string, tk2dSprite>();
 
-        static tk2dSprite Sprite(string name, float x, float y, float z = 0, GameObject parent = null)
-        {
-            return Scene.Add<tk2dSprite>(name, x, y, z, parent);
-        }
-
-        static T Part<T>(string name, float x, float y, params string[] clips) where T : Component, new()
-        {
-            tk2dSprite sprite = Sprite(name, x, y);
-            sprite.gameObject.Box();
-            sprite.gameObject.Anim(clips);
-            return sprite.gameObject.AddComponent<T>();
-        }
-
-        static tk2dSprite Of(Component script) { return script.GetComponent<tk2dSprite>(); }
-
         public DressingRoom()
         {
             Screen.width = 2048;
             Screen.height = 1536;
-            game = Part<DR_GameControllerScript>("GameController", 20, 20);
-            sound = Part<DR_SoundScript>("Sound", 22, 20).Voiced();
+            game = Scene.Part<DR_GameControllerScript>("GameController", 20, 20);
+            sound = Scene.Part<DR_SoundScript>("Sound", 22, 20).Voiced();
             voice = sound.gameObject.AddComponent<AudioSource>();
             bar = Scene.Bar();
-            hand = Sprite("HandTut", 0, 0, -1);
+            hand = Scene.Sprite("HandTut", 0, 0, -1);
             hand.renderer.enabled = false;
             hand.gameObject.AddComponent<HandTutScript>();
-            body = Sprite("Body", 0, 0, 2);
-            mouth = Sprite("Mouth", 0, 2.2f, 1).gameObject.Anim("SmileAnim");
+            body = Scene.Sprite("Body", 0, 0, 2);
+            mouth = Scene.Sprite("Mouth", 0, 2.2f, 1).gameObject.Anim("SmileAnim");
             mouth.gameObject.AddComponent<AudioSource>();
             mouth.gameObject.AddComponent<DR_BabyMouthScript>().Voiced();
-            eyes = Sprite("Eyes", 0, 2.5f, 1).gameObject.Anim("EyeAnim");
+            eyes = Scene.Sprite("Eyes", 0, 2.5f, 1).gameObject.Anim("EyeAnim");
             eyes.gameObject.AddComponent<DR_BabyEyesScript>();
-            tilt = Sprite("TiltTut", 5, 3).gameObject.Anim("TiltAnim");
+            tilt = Scene.Sprite("TiltTut", 5, 3).gameObject.Anim("TiltAnim");
             tilt.gameObject.AddComponent<TiltTutScript>();
-            onesieArea = Sprite("OnesieArea", 0, 0);
-            faceArea = Sprite("FaceArea", 0, 2);
-            socksArea = Sprite("SocksArea", 0, -2);
-            capArea = Sprite("CapArea", 0, 3.5f);
-            onesie = Sprite("Onesie", 0, 0, 1);
-            socks = Sprite("Socks", 0, -2, 1);
-            cap = Sprite("Cap", 0, 3.5f, 1);
-            creamOnBody = Sprite("CreamOnBody", 0, 0, 1);
+            onesieArea = Scene.Sprite("OnesieArea", 0, 0);
+            faceArea = Scene.Sprite("FaceArea", 0, 2);
+            socksArea = Scene.Sprite("SocksArea", 0, -2);
+            capArea = Scene.Sprite("CapArea", 0, 3.5f);
+            onesie = Scene.Sprite("Onesie", 0, 0, 1);
+            socks = Scene.Sprite("Socks", 0, -2, 1);
+            cap = Scene.Sprite("Cap", 0, 3.5f, 1);
+            creamOnBody = Scene.Sprite("CreamOnBody", 0, 0, 1);
             foreach (tk2dSprite worn in new[] { onesie, socks, cap, creamOnBody })
             {
                 worn.renderer.enabled = false;
             }
-            powderOnScreen = Sprite("PowderOnScreen", 0, 0, -2);
-            cream = Part<DR_wdCreamScript>("Cream", 6, -3, "creamDropAnim", "creamGlowAnim", "creamNormAnim");
-            DR_napkinScript napkin = Sprite("Napkin", 6, -1).gameObject.AddComponent<DR_napkinScript>();
-            powder = Part<DR_wdPowderScript>("Powder", -6, -3, "powderAnim", "powderGlowAnim", "powderNormAnim");
-            wdOnesie = Part<DR_wdOnesieScript>("WdOnesie", -6, 0, "wdOnesieAnim");
-            wdSocks = Part<DR_wdSockScript>("WdSocks", -6, -1.5f, "wdSocksAnim");
-            wdCap = Part<DR_wdCapScript>("WdCap", -6, 1.5f, "wdCapAnim");
+            powderOnScreen = Scene.Sprite("PowderOnScreen", 0, 0, -2);
+            cream = Scene.Part<DR_wdCreamScript>("Cream", 6, -3, "creamDropAnim", "creamGlowAnim", "creamNormAnim");
+            DR_napkinScript napkin = Scene.Sprite("Napkin", 6, -1).gameObject.AddComponent<DR_napkinScript>();
+            powder = Scene.Part<DR_wdPowderScript>("Powder", -6, -3, "powderAnim", "powderGlowAnim", "powderNormAnim");
+            wdOnesie = Scene.Part<DR_wdOnesieScript>("WdOnesie", -6, 0, "wdOnesieAnim");
+            wdSocks = Scene.Part<DR_wdSockScript>("WdSocks", -6, -1.5f, "wdSocksAnim");
+            wdCap = Scene.Part<DR_wdCapScript>("WdCap", -6, 1.5f, "wdCapAnim");
             particle = Scene.Add<ParticleSystem>("Particles");
             popEnd = Scene.Obj("PopEnd");
             popHome = Scene.Obj("PopHome");
@@ -89,65 +74,65 @@ public class DressingRoomTests
             game.onesieMenu = Menu("onesie", (item, i) =>
             {
                 DR_OnesieItemScript s = item.AddComponent<DR_OnesieItemScript>();
-                s.gameController = Of(game);
-                s.wdSock = Of(wdSocks);
-                s.babyMouth = Of(mouth);
-                s.soundObj = Of(sound);
+                s.gameController = Scene.Of(game);
+                s.wdSock = Scene.Of(wdSocks);
+                s.babyMouth = Scene.Of(mouth);
+                s.soundObj = Scene.Of(sound);
                 s.onesie = onesie;
                 s.onesieCollider = onesieArea;
             });
             game.sockMenu = Menu("socks", (item, i) =>
             {
                 DR_SockItemScript s = item.AddComponent<DR_SockItemScript>();
-                s.gameController = Of(game);
-                s.wdCap = Of(wdCap);
-                s.babyMouth = Of(mouth);
-                s.soundObj = Of(sound);
+                s.gameController = Scene.Of(game);
+                s.wdCap = Scene.Of(wdCap);
+                s.babyMouth = Scene.Of(mouth);
+                s.soundObj = Scene.Of(sound);
                 s.socks = socks;
                 s.socksCollider = socksArea;
             });
             game.capMenu = Menu("cap", (item, i) =>
             {
                 DR_CapItemScript s = item.AddComponent<DR_CapItemScript>();
-                s.gameController = Of(game);
-                s.babyMouth = Of(mouth);
-                s.soundObj = Of(sound);
+                s.gameController = Scene.Of(game);
+                s.babyMouth = Scene.Of(mouth);
+                s.soundObj = Scene.Of(sound);
                 s.cap = cap;
                 s.capCollider = capArea;
             });
 
             game.CurrBarObj = bar.gameObject;
-            game.wdOnesie = Of(wdOnesie);
+            game.wdOnesie = Scene.Of(wdOnesie);
             game.handTutObj = hand;
-            game.soundObj = Of(sound);
+            game.soundObj = Scene.Of(sound);
             game.baby = body;
             game.particle = particle;
             game.popEnd = popEnd;
             game.PopHomeWCB = popHome;
             game.googleAnalytics = analytics;
             cream.handTutObj = hand;
-            cream.soundObj = Of(sound);
-            cream.drNapkin = Of(napkin);
-            cream.tiltObj = Of(tilt);
+            cream.soundObj = Scene.Of(sound);
+            cream.drNapkin = Scene.Of(napkin);
+            cream.tiltObj = Scene.Of(tilt);
             cream.onesieCollider = onesieArea;
             cream.creamOnBody = creamOnBody;
-            napkin.gameController = Of(game);
-            napkin.wdPowder = Of(powder);
-            napkin.babyMouth = Of(mouth);
+            napkin.gameController = Scene.Of(game);
+            napkin.wdPowder = Scene.Of(powder);
+            napkin.babyMouth = Scene.Of(mouth);
             napkin.handTutObj = hand;
-            napkin.soundObj = Of(sound);
+            napkin.soundObj = Scene.Of(sound);
             napkin.creamOnBody = creamOnBody;
-            powder.gameController = Of(game);
-            powder.wdOnesie = Of(wdOnesie);
-            powder.babyMouth = Of(mouth);
-            powder.soundObj = Of(sound);
-            powder.tiltObj = Of(tilt);
+            powder.gameController = Scene.Of(game);
+            powder.wdOnesie = Scene.Of(wdOnesie);
+            powder.babyMouth = Scene.Of(mouth);
+            powder.soundObj = Scene.Of(sound);
+            powder.tiltObj = Scene.Of(tilt);
             powder.faceCollider = faceArea;
             powder.powderOnScreen = powderOnScreen;
             foreach (MonoBehaviour wd in new MonoBehaviour[] { wdOnesie, wdSocks, wdCap })
             {
-                wd.GetType().GetField("gameController").SetValue(wd, Of(game));
-                wd.GetType().GetField("soundObj").SetValue(wd, Of(sound));
+                wd.GetType().GetField("gameController").SetValue(wd, Scene.Of(game));
+                wd.GetType().GetField("soundObj").SetValue(wd, Scene.Of(sound));
                 wd.GetType().GetField("handTutObj").SetValue(wd, hand);
             }
         }
@@ -157,10 +142,10 @@ public class DressingRoomTests
         /// </summary>
         tk2dSprite Menu(string prefix, System.Action<GameObject, int> script)
         {
-            tk2dSprite menu = Sprite(prefix + "Menu", 0, -6, 1);
+            tk2dSprite menu = Scene.Sprite(prefix + "Menu", 0, -6, 1);
             for (int i = 0; i < 8; i++)
             {
-                tk2dSprite item = Sprite(prefix + (i + 1), -7 + 2 * i, -6, 0, menu.gameObject);
+                tk2dSprite item = Scene.Sprite(prefix + (i + 1), -7 + 2 * i, -6, 0, menu.gameObject);
                 item.gameObject.Box();
                 script(item.gameObject, i);
                 items[item.name] = item;

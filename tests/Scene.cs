@@ -55,6 +55,32 @@ static class Scene
         return Obj(name, x, y, z, parent).AddComponent<T>();
     }
 
+    public static tk2dSprite Sprite(string name, float x, float y, float z = 0, GameObject parent = null)
+    {
+        return Add<tk2dSprite>(name, x, y, z, parent);
+    }
+
+    /// <summary>
+    /// A sprite with a collider named as its object, the script and an animator with the clips.
+    /// </summary>
+    public static T Part<T>(string name, float x, float y, params string[] clips) where T : Component, new()
+    {
+        GameObject go = Sprite(name, x, y).gameObject.Box();
+        if (clips.Length > 0)
+        {
+            go.Anim(clips);
+        }
+        return go.AddComponent<T>();
+    }
+
+    /// <summary>
+    /// The sprite on the object carrying the script, as the scenes' sprite fields point at it.
+    /// </summary>
+    public static tk2dSprite Of(Component script)
+    {
+        return script.GetComponent<tk2dSprite>();
+    }
+
     public static T With<T>(this GameObject go) where T : Component, new()
     {
         return go.GetComponent<T>() ?? go.AddComponent<T>();

@@ -61,8 +61,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform { get; private set; }
 
-        public GameObject() : this("New Game Object") { }
-
         /// <summary>
         /// The object joins the current scene.
         /// </summary>

@@ -62,13 +62,11 @@ namespace UnityEngine
     public class Collision
     {
         public Collider collider;
-        public GameObject gameObject { get { return collider.gameObject; } }
     }
 
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
         public float distance;
 
         public Transform transform { get { return collider.transform; } }
@@ -101,7 +99,7 @@ namespace UnityEngine
                 float t;
                 if (Enters(c.bounds, origin, direction, out t) && t <= distance)
                 {
-                    hits.Add(new RaycastHit { collider = c, point = origin + direction * t, distance = t });
+                    hits.Add(new RaycastHit { collider = c, distance = t });
                 }
             }
             hits.Sort((a, b) => a.distance.CompareTo(b.distance));
