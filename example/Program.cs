@@ -8,6 +8,7 @@ static class Program
 {
     static GoogleAnalyticsV3 analytics;
     static GameObject popNet;
+    static float loadedAt;
 
     static void Main()
     {
@@ -24,7 +25,7 @@ static class Program
 
         Console.WriteLine();
         Console.WriteLine("Movie asked for: " + Debug.Lines.Find(l => l.StartsWith("Movie: ")).Substring(7));
-        Console.WriteLine("Level loaded: " + Application.loadedLevelName + " at " + Time.time.ToString("0.00") + " s");
+        Console.WriteLine("Level loaded: " + Application.loadedLevelName + " at " + loadedAt.ToString("0.00") + " s");
         Console.WriteLine("Screens logged: " + (analytics == null ? "none" : string.Join(", ", analytics.Screens)));
         Console.WriteLine("No-network popup shown: " + (popNet != null && popNet.activeSelf));
     }
@@ -46,6 +47,7 @@ static class Program
         {
             return;
         }
+        loadedAt = Time.time;
         AddCamera();
         popNet = new GameObject("PopNet");
         GameObject ads = new GameObject("AdManager");
