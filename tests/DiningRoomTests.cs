@@ -282,14 +282,6 @@ public class DiningRoomTests
             Scene.Move(rattle.transform.position + new Vector3(1.8f, 0), 91);
             Scene.Up();
         }
-
-        public void Tilt(float x, float z = 0)
-        {
-            Input.acceleration = new Vector3(x, 0, z);
-            Scene.Frames(1);
-            Input.acceleration = Vector3.zero;
-            Scene.Frames(1);
-        }
     }
 
     [Fact]
@@ -347,7 +339,7 @@ public class DiningRoomTests
         room.DropItem(room.foods[2], room.bowl.GetComponent<tk2dSprite>());
         Assert.Equal("food3P", room.foodCane.SpriteName);
         Assert.True(room.foodCane.renderer.enabled);
-        room.Tilt(-0.5f);
+        Scene.Tilt(-0.5f);
         Assert.Equal(80, room.foodCane.transform.eulerAngles.z, 2);
         Assert.Equal("foodPourAnim", room.foodPour.GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
         Engine.Run(1.2f);
@@ -377,7 +369,7 @@ public class DiningRoomTests
 
         Scene.Drag(room.cup.transform.position, room.face.transform.position - new Vector3(0, 0.4f));
         Assert.Equal(new Vector3(-4, -0.2f, 5.5f), room.cup.transform.position);
-        room.Tilt(0.5f);
+        Scene.Tilt(0.5f);
         Assert.Equal("EatAnim", room.BabyAnim);
         Assert.Equal(0.8f, room.Progress, 4);
         Engine.Run(1.5f);
@@ -403,7 +395,7 @@ public class DiningRoomTests
         Engine.Run(1.1f);
         for (int burp = 1; burp <= 3; burp++)
         {
-            room.Tilt(0, -0.2f);
+            Scene.Tilt(0, -0.2f);
             Assert.Same(burp < 3 ? room.sound.burp : room.sound.burpLong, room.voice.clip);
             Engine.Run(2.1f);
         }

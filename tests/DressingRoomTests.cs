@@ -163,14 +163,6 @@ public class DressingRoomTests
         {
             Scene.Drag(item.transform.position, target.transform.position - new Vector3(0, 0.2f));
         }
-
-        public void Tilt()
-        {
-            Input.acceleration = new Vector3(-0.5f, 0, 0);
-            Scene.Frames(1);
-            Input.acceleration = Vector3.zero;
-            Scene.Frames(1);
-        }
     }
 
     [Fact]
@@ -196,7 +188,7 @@ public class DressingRoomTests
         room.Drop(room.cream, room.onesieArea);
         Assert.Equal(new Vector3(0.65f, 0, 1), room.cream.transform.position);
         Assert.Equal("TiltAnim", room.tilt.CurrentClip.name);
-        room.Tilt();
+        Scene.Tilt(-0.5f);
         Assert.Equal("creamDropAnim", room.cream.GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
         Engine.Run(0.8f);
         Assert.Equal(new Vector3(6, -3), room.cream.transform.position);
@@ -216,7 +208,7 @@ public class DressingRoomTests
         Assert.Same(room.sound.powderPuffClip, room.voice.clip);
 
         room.Drop(room.powder, room.faceArea);
-        room.Tilt();
+        Scene.Tilt(-0.5f);
         Engine.Run(0.5f);
         Assert.True(room.powderOnScreen.color.a > 0.3f);
         Engine.Run(0.3f);
@@ -277,7 +269,7 @@ public class DressingRoomTests
         Scene.Frames(1);
         Scene.Drag(room.cream.transform.position, new Vector3(5, 2));
         Assert.Equal(new Vector3(6, -3), room.cream.transform.position);
-        room.Tilt();
+        Scene.Tilt(-0.5f);
         Assert.Null(room.cream.GetComponent<tk2dSpriteAnimator>().CurrentClip);
 
         room.wdOnesie.playAnim();

@@ -212,6 +212,17 @@ static class Scene
         }
     }
 
+    /// <summary>
+    /// Tilts the device for one frame, then holds it level for one.
+    /// </summary>
+    public static void Tilt(float x, float z = 0)
+    {
+        Input.acceleration = new Vector3(x, 0, z);
+        Frames(1);
+        Input.acceleration = Vector3.zero;
+        Frames(1);
+    }
+
     public static void Up(int frames = 2)
     {
         Input.MouseHeld = false;
