@@ -100,7 +100,7 @@ public class BathRoom : InputHandler
         print(task + " > " + status);
         #region PreLoad Imviroment
         //Preload Sinking
-        if (status >= 5)
+        if (status >= 3)
         {
             CurrBar.SetBarValue(1.0f, true);
             ThingsToControl[2].gameObject.SetActive(false);

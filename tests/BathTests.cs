@@ -280,6 +280,34 @@ public class BathTests
         Assert.Equal("ShowerTime", KeepThisValue._CurrentStatBath);
     }
 
+    [Fact]
+    public void BathLeftAtTheColdWaterStepComesBackWithAFullTub()
+    {
+        Scene.New();
+        Bath bath = null;
+        Engine.LevelLoaded = level =>
+        {
+            Scene.MainCamera();
+            bath = new Bath();
+        };
+        Application.LoadLevel("City_BathRoom");
+        Engine.Run(5.1f);
+        bath.Tap("Cold");
+        Engine.Run(0.6f);
+        Assert.Equal("WaterCold", KeepThisValue._CurrentStatBath);
+
+        Application.LoadLevel("City_BathRoom");
+        Scene.Frames(2);
+        Assert.True(bath.things[4].activeSelf && bath.things[5].activeSelf && bath.things[0].activeSelf && bath.things[1].activeSelf);
+        Assert.False(bath.things[2].activeSelf || bath.things[3].activeSelf || bath.things[6].activeSelf);
+        Assert.Equal("ColdAnimation", bath.Pose);
+        Assert.True(bath.Glowing(GlowList.HotTap));
+        bath.Tap("Hot");
+        Engine.Run(2);
+        Assert.Equal("HappyAnimation", bath.Pose);
+        Assert.Equal("ParfectWater", KeepThisValue._CurrentStatBath);
+    }
+
     /// <summary>
     /// Tooth brushing: two dirt spots and the germs in HaveToClearThis, the brush to the right.
     /// </summary>
