@@ -37,7 +37,7 @@ public class BarBehaviour : MonoBehaviour {
             BarGlow.SetActive(true);
             BarAnimation.Play();
         }
-        else
+        else if (BarGlow != null)
         {
             BarGlow.SetActive(false);
         }

@@ -94,8 +94,8 @@ public class BathRoom : InputHandler
     private void ReadyInviroment(ActionList task)
     {
         // The enum starts at 1, so Start is 1, PointToTap 2, WaterHot 3, WaterCold 4, ParfectWater
-        // 5, BubbleTime 6, SoapTime 7, ShampooTime 8, SpongeTime 9; the thresholds below rely on
-        // this order.
+        // 5, BubbleTime 6, SoapTime 7, ShampooTime 8, SpongeTime 9, ShowerTime 10, ToothBrush 11;
+        // the thresholds below rely on this order.
         int status = (int)task;
         print(task + " > " + status);
         #region PreLoad Imviroment
@@ -129,13 +129,23 @@ public class BathRoom : InputHandler
             CurrBar.SetBarValue(0.6f, true);
             ThingsToControl[9].GetComponent<BodyFoamControl>().SwitchToMotion(FoamType.Body);
         }
-        // SpongeTime or later: the body foam is hidden and only head foam remains, matching the
-        // state after shampoo.
+        // SpongeTime or later: the head foam joins the body foam, matching the state after
+        // shampoo.
         if (status >= 9)
         {
-            ThingsToControl[9].gameObject.SetActive(false);
             CurrBar.SetBarValue(0.5f, true);
             ThingsToControl[10].GetComponent<BodyFoamControl>().SwitchToMotion(FoamType.Head);
+        }
+        // ShowerTime or later: the sponge has wiped the body foam away.
+        if (status >= 10)
+        {
+            ThingsToControl[9].gameObject.SetActive(false);
+        }
+        // ToothBrush (the towel step): the baby is rinsed, so the head foam is gone and it is wet.
+        if (status >= 11)
+        {
+            ThingsToControl[10].gameObject.SetActive(false);
+            ThingsToControl[11].GetComponent<BodyFoamControl>().SwitchToMotion(FoamType.Wet);
         }
         #endregion
     }

@@ -86,9 +86,11 @@ public class DR_GameControllerScript : MonoBehaviour {
 	/// </summary>
 	public void updateProgressBar(float deductionValue)
 	{
+		// Once progress has reached 1 the end is scheduled, so later calls stop here.
+		if (progessValue >= 1.0f) return;
 		progessValue = progessValue + deductionValue;
 		
-		// Clamps at 1 and schedules the end. Each further call at 1 schedules it again.
+		// Clamps at 1 and schedules the end.
 		if (progessValue >= 1.0f) {
 			progessValue = 1.0f;
 			Debug.Log ("Game Over");

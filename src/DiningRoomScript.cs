@@ -99,9 +99,9 @@ public class DiningRoomScript : MonoBehaviour {
 	/// example, three 0.1 steps leave the bar at 0.7.
 	/// </summary>
 	public void updateProgressBar(float deductionValue){
+		// Once progress has reached 1 the end is scheduled, so later calls stop here.
+		if( progessValue>=1 ) return;
 		progessValue += deductionValue;
-		// Any call made after progress reaches 1 schedules another game-over animation, because
-		// the clamp does not stop later calls.
 		if( progessValue>=1 ){
 			progessValue = 1;
 			Debug.Log("Game Over");

@@ -111,9 +111,9 @@ public class DrinkBehaviourScript : MonoBehaviour {
 
 		if (Input.GetMouseButtonUp (0)) {
 
-			// A drop counts only while isDrinkActive is set. When it is false, the cup snaps back
-			// as a miss.
-			if(this.renderer.bounds.Intersects(babyFace.renderer.bounds) && isDrinkActive ){
+			// A drop counts only after a drag and while isDrinkActive is set. When it is false, the
+			// cup snaps back as a miss.
+			if(isObjTapped && this.renderer.bounds.Intersects(babyFace.renderer.bounds) && isDrinkActive ){
 				Debug.Log ("Collided With Baby Face");
 
                 isObjPlaced = true;

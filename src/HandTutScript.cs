@@ -50,8 +50,9 @@ public class HandTutScript : MonoBehaviour {
 			y = -y;
 		}
 
-		// Speed is set so one pass takes 0.7 s. For a distance of 1.4 that gives speed 2.
-		speed = Mathf.Sqrt((x*x)+(y*y))/0.7f; // distance/time. Here time is 0.7f;
+		// Speed is set so one pass takes 0.7 s. The step below is ±1 on the larger axis, so the
+		// speed is that axis's distance over the time: a distance of 1.4 gives speed 2.
+		speed = (x > y ? x : y)/0.7f; // distance/time. Here time is 0.7f;
 
 		// Dividing by the larger axis delta makes the dominant component ±1, e.g.
 		// (-0.8,-3.4)->(0,-1.7) gives incX 0.47 and incY 1.
@@ -65,9 +66,9 @@ public class HandTutScript : MonoBehaviour {
 			incY = (endPnt.y - startPnt.y)/(y);
 		}
 
-		// count also counts the pass that is just starting. It goes back to 0 only when the hand
-		// is hidden.
-		count ++;
+		// count also counts the pass that is just starting, so a new guide starts it at 1. It goes
+		// back to 0 when the hand is hidden.
+		count = 1;
 		currentPnt = startPnt;
 		transform.position = currentPnt;
 		CancelInvoke("MoveHand");
@@ -81,8 +82,7 @@ public class HandTutScript : MonoBehaviour {
 	}
 	void MoveHand()
 	{
-		// Only x decides when a pass is done. If start and end x are equal with incX >= 0, the
-		// pass never moves and ends at once.
+		// x decides when a pass is done; on a vertical line (incX 0) y does.
 		if (incX < 0)
 		{
 			if (currentPnt.x > endPnt.x)
@@ -115,7 +115,7 @@ public class HandTutScript : MonoBehaviour {
 		}
 		else
 		{
-			if (currentPnt.x < endPnt.x)
+			if (currentPnt.x < endPnt.x || (incX == 0 && (endPnt.y - currentPnt.y) * incY > 0))
 			{
 				currentPnt.x += Time.deltaTime * (incX) * speed;
 				currentPnt.y += Time.deltaTime * (incY) * speed;
@@ -163,7 +163,7 @@ public class HandTutScript : MonoBehaviour {
 			y = -y;
 		}
 		
-		speed = Mathf.Sqrt((x*x)+(y*y))/0.7f; // distance/time. Here time is 0.7f;
+		speed = (x > y ? x : y)/0.7f; // distance/time. Here time is 0.7f;
 
 		if (x > y)
 		{
@@ -221,7 +221,7 @@ public class HandTutScript : MonoBehaviour {
 		}
 		else
 		{
-			if (currentPnt.x < endPnt.x)
+			if (currentPnt.x < endPnt.x || (incX == 0 && (endPnt.y - currentPnt.y) * incY > 0))
 			{
 				currentPnt.x += Time.deltaTime * (incX) * speed;
 				currentPnt.y += Time.deltaTime * (incY) * speed;
@@ -259,9 +259,9 @@ public class HandTutScript : MonoBehaviour {
 		r = radius;
 		centerPnt = center;
 		renderer.enabled = true;
-		count ++;
+		count = 1;
 		angle = 0;
-		transform.position = center;
+		transform.position = currentPnt = center;
 
 		CancelInvoke("MoveHand");
 		CancelInvoke("MoveHandRub");

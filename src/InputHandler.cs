@@ -98,6 +98,7 @@ public class InputHandler : MonoBehaviour {
 
     void Swiped(Vector2 pos)
     {
+        findSwipeDirection(pos);
         GameObject target = null;
         if(isMobile)
         {

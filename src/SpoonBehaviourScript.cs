@@ -134,8 +134,9 @@ public class SpoonBehaviourScript : MonoBehaviour {
 								noOfMoveCount = noOfMoveCount + 1;
 				
 								// Example: samples at frames 4, 8, 12 and 16 that each moved over
-								// 5 pixels make noOfMoveCount 4, and the mouth opens.
-								if(noOfMoveCount > 3)
+								// 5 pixels make noOfMoveCount 4, and the mouth opens; later moves
+								// in the same stay queue no more bites.
+								if(noOfMoveCount == 4)
 								{
 									isBabyMouthOpen = true;
 									if(isFoodOnBowl == true && isFoodOnSpoon == true)

@@ -15,17 +15,18 @@ public class TiltTutScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Plays the tilt as authored, without rotating.
+	/// Plays the tilt as authored, undoing the mirroring of playTiltAnimCW.
 	/// </summary>
 	public void playTiltAnimCCW()
 	{
+		transform.rotation = Quaternion.identity;
 		animator.Play ("TiltAnim");
 	}
 
 	public void playTiltAnimCW()
 	{
-		// Flipping 180 degrees on Y mirrors the same animation; each call flips it again.
-		transform.Rotate(0.0f, 180.0f, 0.0f);
+		// Turned 180 degrees on Y, the same animation plays mirrored.
+		transform.rotation = Quaternion.Euler(0.0f, 180.0f, 0.0f);
 		animator.Play ("TiltAnim");
 	}
 }

@@ -246,6 +246,9 @@ public class BathTests
         Scene.Up();
         Assert.True(bath.Glowing(GlowList.BubbleBottle));
         Assert.True(bath.buttons["Bottle3"].GetComponent<ToggleBtn>().IsOn);
+
+        Scene.Drag(new Vector3(-3, 1), new Vector3(3, 1));
+        Assert.True(bath.room.Right && !bath.room.Left);
     }
 
     [Fact]
@@ -257,6 +260,7 @@ public class BathTests
         Bath bath = new Bath();
         Scene.Frames(1);
         Assert.True(bath.things[4].activeSelf && bath.things[5].activeSelf && bath.things[0].activeSelf);
+        Assert.True(bath.things[9].activeSelf);
         Assert.Equal("HeadBubbleStart", bath.things[10].GetComponent<Animator>().State);
         Assert.Equal(0.5f, bath.bar.CurrBar.Value, 2);
         Assert.Equal(0.35f, bath.bar.TargetVal);

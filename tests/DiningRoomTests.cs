@@ -496,4 +496,29 @@ public class DiningRoomTests
         Engine.Run(1);
         Assert.Equal(new[] { "City_DiningRoom", "City_DiningRoom", "City_BathRoom" }, loads);
     }
+
+    [Fact]
+    public void GuidesRunVerticallyTheTiltMirrorsOnlyClockwiseAndABarNeedsNoGlow()
+    {
+        Scene.New();
+        HandTutScript hand = Scene.Sprite("HandTut", 0, 0).gameObject.AddComponent<HandTutScript>();
+        TiltTutScript tilt = Scene.Sprite("TiltTut", 5, 3).gameObject.Anim("TiltAnim").gameObject.AddComponent<TiltTutScript>();
+        BarBehaviour bar = Scene.Bar();
+        bar.BarGlow = null;
+        Scene.Frames(1);
+        hand.playHandTut(new Vector3(0, -1), new Vector3(0, 0.4f));
+        Engine.Run(0.6f);
+        Assert.True(hand.renderer.enabled);
+        Assert.Equal(-0.3f, hand.transform.position.y, 1);
+
+        tilt.playTiltAnimCW();
+        tilt.playTiltAnimCW();
+        Assert.Equal(180, tilt.transform.eulerAngles.y, 1);
+        tilt.playTiltAnimCCW();
+        Assert.Equal(0, tilt.transform.eulerAngles.y, 1);
+
+        bar.SetBarValue(0.6f);
+        Engine.Run(5);
+        Assert.Equal(0.6f, bar.CurrBar.Value, 2);
+    }
 }
