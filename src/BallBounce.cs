@@ -35,15 +35,15 @@ public class BallBounce : MonoBehaviour
         // The swipe length also pushes the ball forward into the scene.
         dir.z = dir.magnitude;
         // Dividing by hold time makes a quick flick stronger; a press and release in the same
-        // frame divides by zero.
-        dir /= Time.time - startTime;
+        // frame counts as one frame.
+        dir /= Max(Time.time - startTime, Time.deltaTime);
         rigidbody.AddForce(dir * factor);
     }
 
     void OnCollisionEnter(Collision collision)
     {
-        // Only positive x or y speed counts, so speed to the left or downwards gives silence.
-        float deltaV = Max(rigidbody.velocity.x, rigidbody.velocity.y);
+        // The faster of the x and y speeds, in either direction, sets the volume.
+        float deltaV = Max(Mathf.Abs(rigidbody.velocity.x), Mathf.Abs(rigidbody.velocity.y));
         if (deltaV > 8f)
         {
             fxPlayer.volume = 1f;

@@ -82,6 +82,12 @@ public class DragableItem : MonoBehaviour
 						{
 							ItemAnimationClip.Play();
 						}					
+					// Held past the two seconds, the item began its return while held; it goes
+					// back from where it is released.
+					else if (!AnimatWhileDrag && !IsInvoking("BringBackToOrigin"))
+						{
+							BringBackToOrigin();
+						}
                     // Needs audioClip set in the inspector; a null array throws here.
                     if (audioClip.Length>0)
                     {

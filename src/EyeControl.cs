@@ -35,10 +35,9 @@ public class EyeControl : MonoBehaviour
             tempX = DistanceCal(mousePosition.x);
             tempY = DistanceCal(mousePosition.y - left_eye.transform.position.y);
             
-            // Both eyes are set to the same world point, one shared offset rather than each eye's
-            // own.
-            left_eye.transform.position = new Vector3(tempX, tempY, 0f);
-            right_eye.transform.position = new Vector3(tempX, tempY, 0f);
+            // Both eyes shift by the same offset from their rest positions.
+            left_eye.transform.position = lPosition + new Vector3(tempX, tempY, 0f);
+            right_eye.transform.position = rPosition + new Vector3(tempX, tempY, 0f);
             StopAllCoroutines();
             StartCoroutine(LookNormal());
         }

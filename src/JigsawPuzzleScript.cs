@@ -156,7 +156,7 @@ public class JigsawPuzzleScript : MonoBehaviour {
 		if(Input.GetMouseButtonUp (0)){
 			
 			// Matching only runs while no match is pending. gameRunning is set true in resetValues
-			// and is not cleared anywhere in this class.
+			// and cleared when the round is finished.
 			if(!isShapeMatched && gameRunning ){	
 				CheckIfShapeIsMatched();
 			}
@@ -225,7 +225,7 @@ public class JigsawPuzzleScript : MonoBehaviour {
 					fxPlayer.clip = matchedSound;
 					fxPlayer.Play();
 					SayHappyVoice ();
-				} else {
+				} else if(isShapeTapped) {
 				fxPlayer.clip = notMatchedSound;
 				fxPlayer.Play();
 				}
@@ -237,9 +237,10 @@ public class JigsawPuzzleScript : MonoBehaviour {
 			idxOfSelectedShapes = 6;
 
 				// Set from CheckIfShapeIsMatched earlier in this same release, so the completion
-				// sound plays on the release that finishes the round.
-				if(numOfMatchedShapes == numOfShades)
+				// sound plays once, on the release that finishes the round.
+				if(gameRunning && numOfMatchedShapes == numOfShades)
 				{
+					gameRunning = false;
 					fxPlayer.clip = lvlCompleteSound;
 					fxPlayer.Play();
 				}

@@ -22,7 +22,8 @@ public class PointerBehaviour : MonoBehaviour {
         pos.z = -10;
         HandPointer.transform.position = pos;
         HandPointer.Play();
-        // Each call hides the pointer 3 seconds later.
+        // The pointer hides 3 seconds after the latest call.
+        CancelInvoke("HidePointer");
         Invoke("HidePointer", 3f);
     }
 

@@ -51,7 +51,7 @@ public class SPBabyBehaviour : MonoBehaviour {
 	
 	/// <summary>
 	/// Called from animation events; Sleeping reuses the crying clips, and an emotion with no case
-	/// leaves clips null.
+	/// plays nothing.
 	/// </summary>
 	public void AnimeEvent(Emotion BabyEmotion){		
 		AudioClip[] clips = null;
@@ -67,7 +67,7 @@ public class SPBabyBehaviour : MonoBehaviour {
 			break;
 		}
 		
-		if(clips.Length > 0){
+		if(clips != null && clips.Length > 0){
 			// A sound already playing is never cut off.
 			if(!fxPlayer.isPlaying){
 				int n = Random.Range (0, clips.Length);

@@ -163,8 +163,9 @@ public class ShapeMatchScript : MonoBehaviour {
         }
 
 		// Finishing sets 0 to 4 moves to the next set after 3.5 seconds, leaving time for the win
-		// sound and particles; finishing the last set leaves for the play-mode scene.
-		if(numOfMatchedShapes == numOfShades){
+		// sound and particles; finishing the last set leaves for the play-mode scene. Only the
+		// release that made the last match finishes the set.
+		if(isShapeMatched && numOfMatchedShapes == numOfShades){
             fxPlayer.clip = lvlCompleteSound;
             fxPlayer.Play();
 			particle.Play();
@@ -185,8 +186,8 @@ public class ShapeMatchScript : MonoBehaviour {
 	void resetValues() {
 		fadeValue = 0;
 		numOfMatchedShapes = 0;
-        // Starts with no shape held; the drag check sets a real index before it is used.
-        idxOfSelectedShapes = 12;
+        // Starts at the neutral index, unless a shape is still held over the reset.
+        if (!isShapeTapped) idxOfSelectedShapes = 6;
 		numOfShades = shapeSets[currentSet];
 
         for(int i = 0; i < 12; i++)

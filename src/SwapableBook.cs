@@ -184,8 +184,8 @@ public class SwapableBook : MonoBehaviour {
 
     /// <summary>
     /// Left goes forward and right goes back. NextPage is tested, not CurrentPage, so a swipe
-    /// during a turn compares against the pending page. For example, with 5 pages a left swipe at
-    /// index 4 leaves the book.
+    /// during a turn compares against the pending page; a swipe back during a turn stays within
+    /// the pages. For example, with 5 pages a left swipe at index 4 leaves the book.
     /// </summary>
     void Swiped()
     {
@@ -197,7 +197,7 @@ public class SwapableBook : MonoBehaviour {
                 return;
             }
 
-            NextPage = CurrentPage + 1;
+            NextPage = Mathf.Min(CurrentPage + 1, TotalPages - 1);
             PageControll.SendMessage("StartEffect", PageMode.TurnLeft);
         }
         else if (Right)
@@ -207,12 +207,12 @@ public class SwapableBook : MonoBehaviour {
                 return;
             }
 
-            NextPage = CurrentPage - 1;
+            NextPage = Mathf.Max(CurrentPage - 1, 0);
             PageControll.SendMessage("StartEffect", PageMode.TurnRight);
         }
 
         // Cuts narration of the page being left. The new page's narration starts in ChangePage.
-        fxPlayer.Stop();
+        if (Left || Right) fxPlayer.Stop();
         
     }
     #endregion

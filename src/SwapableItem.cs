@@ -295,6 +295,7 @@ public class SwapableItem : MonoBehaviour {
 			if(audioClip.Length > 0){
 				int i = Random.Range(0, audioClip.Length);
 				fxPlayer.clip = audioClip[i];
+				fxPlayer.Play();
 			}
 		}
 	}	

@@ -297,8 +297,14 @@ public class BedTests
         Assert.Null(book.turner.State);
         Assert.True(book.voice.isPlaying);
 
+        Scene.Drag(new Vector3(2, 0), new Vector3(-2, 0));
+        book.Swipe(2, PageMode.TurnRight);
+        Assert.Equal("", book.number.text);
         book.Swipe(-2, PageMode.TurnLeft);
         Assert.Equal(1, book.pages.CurrentFrame);
+        Scene.Drag(new Vector3(-2, 0), new Vector3(2, 0));
+        book.Swipe(-2, PageMode.TurnLeft);
+        Assert.Equal("1", book.number.text);
         Scene.Drag(new Vector3(2, 0), new Vector3(-2, 0));
         Engine.Run(1);
         Assert.Equal(new[] { "City_BedRoom" }, loads);

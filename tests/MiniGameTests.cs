@@ -323,6 +323,26 @@ public class MiniGameTests
         Assert.Equal(new[] { "City_PlayMode" }, loads);
     }
 
+    [Fact]
+    public void ReleasesWhileASetEndsFinishItOnceAndAHeldShapeGoesBack()
+    {
+        New();
+        ShapeMatchScript game = ShapeMatch();
+        Scene.Frames(1);
+        for (int j = 0; j < 3; j++)
+        {
+            Fit(game.shapes[j], game.shades[j], 0.4f);
+        }
+        Vector3 tray = game.shapes[3].transform.position;
+        Scene.Tap(tray);
+        Scene.Down(tray);
+        Engine.Run(3.6f);
+        Scene.Up();
+        Assert.Equal(1, game.particle.PlayCount);
+        Assert.Equal(new Vector3(0.75f, 2, 0), game.shades[3].transform.position);
+        Assert.Equal(tray, game.shapes[3].transform.position);
+    }
+
     /// <summary>
     /// The join-the-dots scene: two puzzles, each with its picture and then its dots, the game on
     /// the object named Script.

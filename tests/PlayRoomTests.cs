@@ -139,6 +139,7 @@ public class PlayRoomTests
 
         room.boy.SendMessage("AnimeEvent", Emotion.Happy);
         Assert.Contains(room.boy.GetComponent<AudioSource>().clip, room.boy.HappyClips);
+        room.boy.AnimeEvent((Emotion)4);
     }
 
     [Fact]
@@ -319,6 +320,13 @@ public class PlayRoomTests
         Assert.Equal(new Vector3(2, 2, -6), bell.transform.position, new Near());
         Engine.Run(5);
         Assert.Equal(new Vector3(2, 0), bell.transform.position);
+
+        Scene.Down(new Vector3(2, 0));
+        Scene.Move(new Vector3(2, 2));
+        Engine.Run(2.5f);
+        Scene.Up(1);
+        Engine.Run(5);
+        Assert.Equal(new Vector3(2, 0), bell.transform.position);
     }
 
     [Fact]
@@ -409,8 +417,8 @@ public class PlayRoomTests
         Input.touches = new Touch[1];
         Scene.Frames(1);
         Input.touches = new Touch[0];
-        Assert.Equal(new Vector3(0.025f, 0.5f / 24), eyes.left_eye.transform.position);
-        Assert.Equal(eyes.left_eye.transform.position, eyes.right_eye.transform.position);
+        Assert.Equal(new Vector3(-0.475f, 1 + 0.5f / 24), eyes.left_eye.transform.position);
+        Assert.Equal(new Vector3(0.525f, 1 + 0.5f / 24), eyes.right_eye.transform.position);
         Engine.Run(2.9f);
         Assert.NotEqual(new Vector3(-0.5f, 1), eyes.left_eye.transform.position);
         Engine.Run(0.2f);

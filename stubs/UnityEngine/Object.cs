@@ -232,6 +232,11 @@ namespace UnityEngine
             invokes.Add(new Engine.Timer { method = methodName, due = Time.time + time, rate = repeatRate });
         }
 
+        public bool IsInvoking(string methodName)
+        {
+            return invokes.Exists(t => t.method == methodName);
+        }
+
         public void CancelInvoke()
         {
             invokes.ForEach(t => t.done = true);
