@@ -38,9 +38,9 @@ public class BubbleBehaviour : MonoBehaviour {
 	
 	private Vector3 GetBubbleMotion(float motionSpeed, float motionWidth, float motionGravity)
     {
-        // 0.017453292 is pi/180, so motionSpeed is degrees added per physics step; at 3.5 one full
-        // sway takes about 103 steps.
-        this._motionAngle += 0.017453292f * motionSpeed;
+        // motionSpeed is in degrees added per physics step; at 3.5 one full sway takes about 103
+        // steps.
+        this._motionAngle += Mathf.Deg2Rad * motionSpeed;
         return new Vector3(Mathf.Sin(this._motionAngle) * motionWidth, motionGravity, 0f);
     }
 

@@ -275,8 +275,8 @@ public class HandTutScript : MonoBehaviour {
 		if (angle < 360)
 		{
 			// Converts degrees to radians. 3° per tick gives 120 ticks per circle.
-			currentPnt.x = centerPnt.x + r*Mathf.Cos(0.017453292f*(angle));
-			currentPnt.y = centerPnt.y + r*Mathf.Sin(0.017453292f*(angle));
+			currentPnt.x = centerPnt.x + r*Mathf.Cos(Mathf.Deg2Rad*(angle));
+			currentPnt.y = centerPnt.y + r*Mathf.Sin(Mathf.Deg2Rad*(angle));
 			
 			transform.position = new Vector3(currentPnt.x,currentPnt.y,currentPnt.z);
 			angle += 3f;
