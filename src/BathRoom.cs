@@ -93,14 +93,11 @@ public class BathRoom : InputHandler
 
     private void ReadyInviroment(ActionList task)
     {
-        // The enum starts at 1, so Start is 1, PointToTap 2, WaterHot 3, WaterCold 4, ParfectWater
-        // 5, BubbleTime 6, SoapTime 7, ShampooTime 8, SpongeTime 9, ShowerTime 10, ToothBrush 11;
-        // the thresholds below rely on this order.
-        int status = (int)task;
-        print(task + " > " + status);
+        // The thresholds below rely on the order of the steps in ActionList.
+        print(task + " > " + (int)task);
         #region PreLoad Imviroment
         //Preload Sinking
-        if (status >= 3)
+        if (task >= ActionList.WaterHot)
         {
             CurrBar.SetBarValue(1.0f, true);
             ThingsToControl[2].gameObject.SetActive(false);
@@ -110,12 +107,12 @@ public class BathRoom : InputHandler
         }
         // Each later threshold stacks on the earlier ones, so the last SetBarValue that runs wins;
         // SetAction then sets the bar again for the step itself.
-        if (status >= 6)
+        if (task >= ActionList.BubbleTime)
         {
             //PreLoad bubble
             CurrBar.SetBarValue(0.8f, true);
         }
-        if (status >= 7)
+        if (task >= ActionList.SoapTime)
         {
             //PreLoad Soap bubble
             CurrBar.SetBarValue(0.7f, true);
@@ -123,7 +120,7 @@ public class BathRoom : InputHandler
             bubbleScript.StartBubbles();
         }
         // ShampooTime or later means soap was already applied, so the body foam is shown in place.
-        if (status >= 8)
+        if (task >= ActionList.ShampooTime)
         {
             //shampoo foam
             CurrBar.SetBarValue(0.6f, true);
@@ -131,18 +128,18 @@ public class BathRoom : InputHandler
         }
         // SpongeTime or later: the head foam joins the body foam, matching the state after
         // shampoo.
-        if (status >= 9)
+        if (task >= ActionList.SpongeTime)
         {
             CurrBar.SetBarValue(0.5f, true);
             ThingsToControl[10].GetComponent<BodyFoamControl>().SwitchToMotion(FoamType.Head);
         }
         // ShowerTime or later: the sponge has wiped the body foam away.
-        if (status >= 10)
+        if (task >= ActionList.ShowerTime)
         {
             ThingsToControl[9].gameObject.SetActive(false);
         }
         // ToothBrush (the towel step): the baby is rinsed, so the head foam is gone and it is wet.
-        if (status >= 11)
+        if (task >= ActionList.ToothBrush)
         {
             ThingsToControl[10].gameObject.SetActive(false);
             ThingsToControl[11].GetComponent<BodyFoamControl>().SwitchToMotion(FoamType.Wet);
