@@ -82,13 +82,13 @@ public class DR_GameControllerScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Despite the parameter name, the value is added to progress; the bar shows what is left.
+	/// Adds increment to progress; the bar shows what is left.
 	/// </summary>
-	public void updateProgressBar(float deductionValue)
+	public void updateProgressBar(float increment)
 	{
 		// Once progress has reached 1 the end is scheduled, so later calls stop here.
 		if (progessValue >= 1.0f) return;
-		progessValue = progessValue + deductionValue;
+		progessValue = progessValue + increment;
 		
 		// Clamps at 1 and schedules the end.
 		if (progessValue >= 1.0f) {

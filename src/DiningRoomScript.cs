@@ -95,13 +95,13 @@ public class DiningRoomScript : MonoBehaviour {
     }
 	
 	/// <summary>
-	/// Adds deductionValue to the progress. The bar shows the remaining part, 1 - progress. For
+	/// Adds increment to the progress. The bar shows the remaining part, 1 - progress. For
 	/// example, three 0.1 steps leave the bar at 0.7.
 	/// </summary>
-	public void updateProgressBar(float deductionValue){
+	public void updateProgressBar(float increment){
 		// Once progress has reached 1 the end is scheduled, so later calls stop here.
 		if( progessValue>=1 ) return;
-		progessValue += deductionValue;
+		progessValue += increment;
 		if( progessValue>=1 ){
 			progessValue = 1;
 			Debug.Log("Game Over");
