@@ -200,7 +200,7 @@ public class BathRoom : InputHandler
                 break;
             case ActionList.SoapTime:
                 CurrBar.SetBarValue(0.6f, false);
-                ShopTimeNow();
+                SoapTimeNow();
                 break;
             case ActionList.ShampooTime:
                 CurrBar.SetBarValue(0.5f, false);
@@ -416,7 +416,7 @@ public class BathRoom : InputHandler
         SetAction(ActionList.SoapTime);
     }
 
-    private void ShopTimeNow()
+    private void SoapTimeNow()
     {
         ProssesIsRunning = true;
         voiceScript.SpeakMessage(BathVoiceType.Shop);

@@ -69,7 +69,7 @@ public class DR_CapItemScript : MonoBehaviour {
 			if(renderer.bounds.Intersects(capCollider.renderer.bounds))
 			{
 				Debug.Log("Collided With Cap");
-				ChangeOnesie();
+				ChangeCap();
 				// The smile and progress are delayed half a second after the cap appears.
 				Invoke ("CallSmileAnim", 0.5f);
 			}
@@ -89,7 +89,7 @@ public class DR_CapItemScript : MonoBehaviour {
 
 	}
 
-	void ChangeOnesie()
+	void ChangeCap()
 	{
 		cap.renderer.enabled = true;
 

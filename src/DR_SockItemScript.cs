@@ -73,7 +73,7 @@ public class DR_SockItemScript : MonoBehaviour {
 			if(renderer.bounds.Intersects(socksCollider.renderer.bounds))
 			{
 				Debug.Log("Collided With Socks");
-				ChangeOnesie();
+				ChangeSocks();
 				Invoke ("CallSockGlowAnim", 0.5f);
 			}
 			isObjTapped = false;
@@ -98,7 +98,7 @@ public class DR_SockItemScript : MonoBehaviour {
 		soundScript.playCapVox ();
 	}
 	
-	void ChangeOnesie()
+	void ChangeSocks()
 	{
 		socks.renderer.enabled = true;
 		

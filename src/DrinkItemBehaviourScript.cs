@@ -76,7 +76,7 @@ public class DrinkItemBehaviourScript : MonoBehaviour {
             if(this.renderer.bounds.Intersects(cpCup.renderer.bounds) ){
 				 Debug.Log ("Collided With cpCup");
 
-				ChangeBowl();
+				ChangeCup();
 				diningRoomScript.makeNoItemsActive();
 
 				Debug.Log ("play baby positive anim");
@@ -125,7 +125,7 @@ public class DrinkItemBehaviourScript : MonoBehaviour {
     /// Maps item names drink1–drink8 to sprites Cup1–Cup8. Any other name shows the cup body with
     /// its current sprite.
     /// </summary>
-    void ChangeBowl(){
+    void ChangeCup(){
     	cpCupBody.gameObject.renderer.enabled = true;
     	if(transform.name == "drink1"){
 			cpCupBody.SetSprite("Cup1");

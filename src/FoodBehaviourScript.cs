@@ -8,7 +8,7 @@ public class FoodBehaviourScript : MonoBehaviour {
     private DiningRoomSoundScript soundScript;
     public tk2dSprite soundObj;
 
-    private FoodPourScript foodCaneGlowScript;
+    private FoodPourScript foodPourScript;
     public tk2dSprite foodCaneGlow,foodPour;
 
 	public bool isFoodCaneGlowing;
@@ -16,7 +16,7 @@ public class FoodBehaviourScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        foodCaneGlowScript = foodPour.GetComponent<FoodPourScript>();
+        foodPourScript = foodPour.GetComponent<FoodPourScript>();
         soundScript = soundObj.GetComponent<DiningRoomSoundScript>();
 
 	}
@@ -47,7 +47,7 @@ public class FoodBehaviourScript : MonoBehaviour {
             Debug.Log("Food Cane is Tapped");
         transform.Rotate(0, 0, 80);
 
-        foodCaneGlowScript.playFoodPourAnim();
+        foodPourScript.playFoodPourAnim();
 
         soundScript.playFoodPourSfx();
 

@@ -73,7 +73,7 @@ public class FoodItemBehaviourScript : MonoBehaviour {
 			{
 				Debug.Log("Collided With Bowl");
 
-				ChangeBowl();
+				ChangeFoodCane();
 				foodCaneGlowScript.playFoodCaneGlowAnim();
 
 				// The 1.5 s delay lets the glow animation start before the tilt hint.
@@ -106,7 +106,7 @@ public class FoodItemBehaviourScript : MonoBehaviour {
 	{
 		tiltScript.playTiltAnimCCW();
 	}
-	void ChangeBowl()
+	void ChangeFoodCane()
 	{
 		diningRoomScript.makeNoItemsActive();
 		foodCane.gameObject.renderer.enabled = true;
