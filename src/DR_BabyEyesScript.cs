@@ -7,7 +7,7 @@ public class DR_BabyEyesScript : MonoBehaviour {
 	/// Starts at 300 so the first blink comes after about 100/60 seconds, then every 400/60
 	/// seconds.
 	/// </summary>
-	float counT = 300;
+	float count = 300;
 	
 	void Start () {
 		eyeAnimator = GetComponent<tk2dSpriteAnimator> ();
@@ -15,10 +15,10 @@ public class DR_BabyEyesScript : MonoBehaviour {
 	
 
 	void Update () {
-		counT = counT + (60*Time.deltaTime);
-		if(counT >= 400)
+		count = count + (60*Time.deltaTime);
+		if(count >= 400)
 		{
-		counT = 0;
+		count = 0;
 		PlayEyeAnim();
 		}
 	}

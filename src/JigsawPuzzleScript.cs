@@ -36,7 +36,7 @@ public class JigsawPuzzleScript : MonoBehaviour {
 
 	private bool isShapeTapped = false;
 	private bool isShapeMatched = false;
-	private string strr;
+	private string shapeName;
 	
 	private int numOfShapes=0;
 	private int idxOfSelectedShapes = 0;
@@ -360,17 +360,17 @@ public class JigsawPuzzleScript : MonoBehaviour {
 			// last index.
 			for (int i = 0; i < numOfShapes; i++) {			
 				if (setNumber == 1) {
-					strr = nameOfShapes_S1 [i];
+					shapeName = nameOfShapes_S1 [i];
 				} else if (setNumber == 2) {
-					strr = nameOfShapes_S2 [i];
+					shapeName = nameOfShapes_S2 [i];
 				} else if (setNumber == 3) {
-					strr = nameOfShapes_S3 [i];
+					shapeName = nameOfShapes_S3 [i];
 				} else if (setNumber == 4) {
-					strr = nameOfShapes_S4 [i];
+					shapeName = nameOfShapes_S4 [i];
 				} else if (setNumber == 5) {
-					strr = nameOfShapes_S5 [i];
+					shapeName = nameOfShapes_S5 [i];
 				}
-				if (hit.collider.name == strr) {
+				if (hit.collider.name == shapeName) {
 
 					idxOfSelectedShapes = i;
 					if (setNumber == 1) {
