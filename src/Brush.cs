@@ -23,8 +23,7 @@ public class Brush : MonoBehaviour {
 
 		// Touching an object without BadThing throws here; the error is logged and play goes on.
 		try {
-			BadThing Holder = other.gameObject.GetComponent <BadThing>();
-			Holder.IGotYourMessage();
+			other.gameObject.GetComponent <BadThing>().IGotYourMessage();
 		} catch(System.Exception e) {
 			Debug.LogError(e.ToString());
 		}

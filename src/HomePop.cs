@@ -7,10 +7,7 @@ public class HomePop : MonoBehaviour
     /// </summary>
     void LoadGame(tk2dUIItem sentFromChild)
     {
-        string[] splitedName = null;
-        string selectedFunction = sentFromChild.name;
-        splitedName = selectedFunction.Split('_');
-        HandleIt(splitedName[1]);
+        HandleIt(sentFromChild.name.Split('_')[1]);
     }
 
     /// <summary>

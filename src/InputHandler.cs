@@ -133,7 +133,7 @@ public class InputHandler : MonoBehaviour {
         if (itemHolding != null)
         {
             // z is forced to -10 whatever the item's original depth was.
-            var touchpos = (Vector2)Camera.main.ScreenToWorldPoint(new Vector2(TouchPosX,TouchPosY));
+            var touchpos = Camera.main.ScreenToWorldPoint(new Vector2(TouchPosX,TouchPosY));
             itemHolding.transform.position = new Vector3(touchpos.x, touchpos.y, -10);
         }
     }
@@ -230,10 +230,7 @@ public class InputHandler : MonoBehaviour {
     }
 
     Vector2 FindMouseMoveDelta(){
-        var CurrentMousePos = (Vector2)Input.mousePosition;
-        var DeltaMag = CurrentMousePos - lastPosition;
-
-        return DeltaMag;
+        return (Vector2)Input.mousePosition - lastPosition;
     }
 
     void findSwipeDirection(Vector2 pos)

@@ -160,10 +160,7 @@ public class SwapableBook : MonoBehaviour {
 
     Vector2 FindMouseMoveDelta()
     {
-        var CurrentMousePos = (Vector2)Input.mousePosition;
-        var DeltaMag = CurrentMousePos - lastPosition;
-
-        return DeltaMag;
+        return (Vector2)Input.mousePosition - lastPosition;
     }
 
 

@@ -133,9 +133,7 @@ public class SwapableItem : MonoBehaviour {
 	}
 	
 	Vector2 FindMouseMoveDelta() {
-        Vector2 currentMousePosition = Input.mousePosition;
-        Vector2 delta = currentMousePosition - lastPosition;
-        return delta;
+        return (Vector2)Input.mousePosition - lastPosition;
     }
     void findSwipeDirection(Vector2 pos) {
         Vector2 swipeVector = pos - lastPosition;
