@@ -15,7 +15,7 @@ public class BedRoom : InputHandler {
 	public GameObject VoiceHelper;
 	
 	BigPointBehaviour pointerScript;
-	BedRoom.ActionList CurrentAction;
+	ActionList CurrentAction;
 	
 	enum ActionList
 	{
