@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -42,11 +41,6 @@ public class DiningRoomScript : MonoBehaviour {
     public GameObject PopHomeWCB;
 
     public GoogleAnalyticsV3 googleAnalytics;
-
-    /// <summary>
-    /// This static field is never read or written in this file.
-    /// </summary>
-    private static Dictionary<string, int> bk;
 
 	// Use this for initialization
 	void Start () {
